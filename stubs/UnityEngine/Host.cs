@@ -99,6 +99,14 @@ namespace UnityEngine
             return true;
         }
 
+        // Sets a field and prints the line where that changes it.
+        internal static void Change<T>(ref T field, T value, string line)
+        {
+            if (!EqualityComparer<T>.Default.Equals(field, value))
+                Print(line);
+            field = value;
+        }
+
         // One line a change, with the game time; nothing while the host builds the scene.
         internal static void Print(string line)
         {

@@ -67,23 +67,13 @@ namespace UnityEngine
         public static bool visible
         {
             get => shown;
-            set
-            {
-                if (shown != value)
-                    Host.Print(value ? "cursor shown" : "cursor hidden");
-                shown = value;
-            }
+            set => Host.Change(ref shown, value, value ? "cursor shown" : "cursor hidden");
         }
 
         public static CursorLockMode lockState
         {
             get => mode;
-            set
-            {
-                if (mode != value)
-                    Host.Print(value == CursorLockMode.Locked ? "cursor locked" : value == CursorLockMode.Confined ? "cursor confined to the window" : "cursor freed");
-                mode = value;
-            }
+            set => Host.Change(ref mode, value, value == CursorLockMode.Locked ? "cursor locked" : value == CursorLockMode.Confined ? "cursor confined to the window" : "cursor freed");
         }
     }
 

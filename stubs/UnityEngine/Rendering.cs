@@ -93,23 +93,13 @@ namespace UnityEngine
         public static bool fog
         {
             get => fogOn;
-            set
-            {
-                if (fogOn != value)
-                    Host.Print(value ? "fog on" : "fog off");
-                fogOn = value;
-            }
+            set => Host.Change(ref fogOn, value, value ? "fog on" : "fog off");
         }
 
         public static float fogDensity
         {
             get => density;
-            set
-            {
-                if (density != value)
-                    Host.Print($"fog density {value}");
-                density = value;
-            }
+            set => Host.Change(ref density, value, $"fog density {value}");
         }
     }
 }

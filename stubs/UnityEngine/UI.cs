@@ -8,12 +8,7 @@ namespace UnityEngine.UI
         public string text
         {
             get => content;
-            set
-            {
-                if (content != value)
-                    Host.Print($"{gameObject.name}: \"{value.Replace("\n", "\\n")}\"");
-                content = value;
-            }
+            set => Host.Change(ref content, value, $"{gameObject.name}: \"{value.Replace("\n", "\\n")}\"");
         }
     }
 
