@@ -54,9 +54,8 @@ public class PlayerMovement : MonoBehaviour
     void Start()
     {
         WalkMovementSpeed = movementSpeed;
-        // Speeds are captured here so EnableMovement can restore them; the sideways value is
-        // stored at three quarters, so after a restore it drops from 1.5 to 1.125.
-        WalkMovementSpeedSideWays = movementSpeedSideWays * 0.75f;
+        // Speeds are captured here so EnableMovement can restore them.
+        WalkMovementSpeedSideWays = movementSpeedSideWays;
 
         footstepSound1 = defaultFootstepSound1;
         footstepSound2 = defaultFootstepSound2;
