@@ -350,14 +350,6 @@ public class TowerLockedTrigger : MonoBehaviour
             voiceAudio.clip = imNotDoneCorrupted;
         }
 
-        // A non-empty userString marks a matched name, which gets its own line below the typed
-        // text.
-        if (!string.Equals(userString, string.Empty))
-        {
-            endText.text += "\n";
-            keyboardSound.Play();
-        }
-
         boomSound1.SetActive(true);
 
         // The 31 characters take 3.1 seconds, each one appearing after its wait.
@@ -365,6 +357,14 @@ public class TowerLockedTrigger : MonoBehaviour
         {
             yield return new WaitForSeconds(0.1f);
             endText.text += imNotDoneText[i];
+            keyboardSound.Play();
+        }
+
+        // A non-empty userString marks a matched name, which gets its own line below the typed
+        // text.
+        if (!string.Equals(userString, string.Empty))
+        {
+            endText.text += "\n";
             keyboardSound.Play();
         }
 
