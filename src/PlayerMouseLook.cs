@@ -84,7 +84,7 @@ public class PlayerMouseLook : MonoBehaviour
         currentYRotation = newRotation;
         currentXRotation = 0f;
 
-        yRotationV = newRotation;
+        yRotationV = 0f;
         xRotationV = 0f;
 
         currentYRotation = Mathf.SmoothDamp(currentYRotation, yRotation, ref yRotationV, lookSmoothDamp);
