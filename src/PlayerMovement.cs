@@ -38,6 +38,7 @@ public class PlayerMovement : MonoBehaviour
 
     public float footstepVolume = 0.08f;
     float defaultFootstepVolume;
+    float defaultWaitToPlayFootstepSoundAgain;
 
     public static int newSet;
     public bool movementOnStart;
@@ -61,6 +62,7 @@ public class PlayerMovement : MonoBehaviour
         footstepSound2 = defaultFootstepSound2;
         footstepSound3 = defaultFootstepSound3;
         defaultFootstepVolume = footstepVolume;
+        defaultWaitToPlayFootstepSoundAgain = WaitToPlayFootstepSoundAgain;
     }
 
     void Update()
@@ -260,7 +262,7 @@ public class PlayerMovement : MonoBehaviour
         CanPlayFootstepSound = true;
         movementSpeed = WalkMovementSpeed;
         movementSpeedSideWays = WalkMovementSpeedSideWays;
-        // The interval is reset to 0.8 seconds, replacing any value set in the Inspector.
-        WaitToPlayFootstepSoundAgain = 0.8f;
+        // The interval goes back to the value it had at Start, as set in the Inspector.
+        WaitToPlayFootstepSoundAgain = defaultWaitToPlayFootstepSoundAgain;
     }
 }
